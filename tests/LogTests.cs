@@ -68,14 +68,15 @@ namespace Log.Tests
         [Fact]
         public void WindowsEditorWritesNextToTheAssetsFolder()
         {
-            string folder = NewFolder();
+            string project = Path.Combine(NewFolder(), "Project");
+            Directory.CreateDirectory(project + "/Assets");
             Application.platform = RuntimePlatform.WindowsEditor;
-            Application.dataPath = folder + "/Assets";
+            Application.dataPath = project + "/Assets";
             Logger.Init(Logger.LogType.Info);
 
             Logger.Info("editor");
 
-            Assert.StartsWith("Info: editor  ", File.ReadAllLines(Path.Combine(folder, "Log.txt"))[0]);
+            Assert.StartsWith("Info: editor  ", File.ReadAllLines(Path.Combine(project, "Log.txt"))[0]);
         }
 
         [Fact]
