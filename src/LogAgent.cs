@@ -21,7 +21,7 @@ namespace Log
         public Logger.LogType logLevel = Logger.LogType.None;
         /// <summary>
         /// This initialises Logger with the level chosen on the component. Messages sent before
-        /// this runs are dropped, because Logger's isInited is still false.
+        /// this runs are dropped, because instance is still null and Logger's isInited is false.
         /// </summary>
         void Awake()
         {
@@ -46,7 +46,7 @@ namespace Log
         /// </summary>
         public static void Info(IModel _model, string format, params object[] args)
         {
-            if (LogAgent.instance.Equals(null))
+            if (LogAgent.instance != null && LogAgent.instance.Equals(null))
             {
                 if (LogAgent.instance.curState == _model.GetNameType())
                 {
@@ -57,7 +57,7 @@ namespace Log
                     // The milliseconds here are separated by a colon. An example is "2024-01-02
                     // 03:04:05:678".
                     string time = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss:fff");
-                    Logger.Info("[" + time + "][" + _model.GetName() + "][" + _model.OutPutModel() + "]" + format, args);
+                    Logger.Info(("[" + time + "][" + _model.GetName() + "][" + _model.OutPutModel() + "]").Replace("{", "{{").Replace("}", "}}") + format, args);
                 }
             }
         }
@@ -67,7 +67,7 @@ namespace Log
         /// </summary>
         public static void Warnning(IModel _model, string format, params object[] args)
         {
-            if (LogAgent.instance.Equals(null))
+            if (LogAgent.instance != null && LogAgent.instance.Equals(null))
             {
                 if (LogAgent.instance.curState == _model.GetNameType())
                 {
@@ -76,7 +76,7 @@ namespace Log
                 else if (LogAgent.instance.curState == 1)
                 {
                     string time = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss:fff");
-                    Logger.Warning("[" + time + "][" + _model.GetName() + "][" + _model.OutPutModel() + "]" + format, args);
+                    Logger.Warning(("[" + time + "][" + _model.GetName() + "][" + _model.OutPutModel() + "]").Replace("{", "{{").Replace("}", "}}") + format, args);
                 }
             }
         }
@@ -86,7 +86,7 @@ namespace Log
         /// </summary>
         public static void Error(IModel _model, string format, params object[] args)
         {
-            if (LogAgent.instance.Equals(null))
+            if (LogAgent.instance != null && LogAgent.instance.Equals(null))
             {
                 if (LogAgent.instance.curState == _model.GetNameType())
                 {
@@ -95,7 +95,7 @@ namespace Log
                 else if (LogAgent.instance.curState == 1)
                 {
                     string time = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss:fff");
-                    Logger.Error("[" + time + "][" + _model.GetName() + "][" + _model.OutPutModel() + "]" + format, args);
+                    Logger.Error(("[" + time + "][" + _model.GetName() + "][" + _model.OutPutModel() + "]").Replace("{", "{{").Replace("}", "}}") + format, args);
                 }
             }
         }

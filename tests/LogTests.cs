@@ -17,7 +17,7 @@ namespace Log.Tests
         {
             public string OutPutModel()
             {
-                return "Model";
+                return "{Model}";
             }
 
             public int GetNameType()
@@ -83,6 +83,8 @@ namespace Log.Tests
         public void AgentRoutesByCurState()
         {
             string log = Path.Combine(NewFolder(), "Log.txt");
+            LogAgent.instance = null;
+            LogAgent.Info(new TestModel(), "before Awake");
             LogAgent agent = new LogAgent();
             agent.logLevel = Logger.LogType.Info;
             typeof(LogAgent).GetMethod("Awake", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(agent, null);
@@ -98,7 +100,7 @@ namespace Log.Tests
             string[] lines = File.ReadAllLines(log);
             Assert.Equal(4, lines.Length);
             Assert.StartsWith("Info: plain 1  ", lines[0]);
-            Assert.Matches(@"^Warning: \[\d{4}-\d\d-\d\d \d\d:\d\d:\d\d:\d{3}\]\[Test\]\[Model\]prefixed  ", lines[2]);
+            Assert.Matches(@"^Warning: \[\d{4}-\d\d-\d\d \d\d:\d\d:\d\d:\d{3}\]\[Test\]\[\{Model\}\]prefixed  ", lines[2]);
         }
     }
 }
