@@ -131,14 +131,14 @@ namespace Log
             }
         }
 
-        private static object obj = new object();
+        private static object writeLock = new object();
 
         /// <summary>
         /// The lock makes the one-time reset and each append happen as a unit across threads.
         /// </summary>
         protected static void WriteToFile(string msg, Logger.LogType type = Logger.LogType.Info)
         {
-            lock (obj)
+            lock (writeLock)
             {
                 if (Logger.launch)
                 {
