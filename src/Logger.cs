@@ -146,12 +146,11 @@ namespace Log
                     Logger.launch = false;
                 }
                 String time = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-                StreamWriter sw;
                 // An empty path means Init has not run, so nothing is written.
                 if (!string.IsNullOrEmpty(Logger.path))
                 {
-                    using (sw = new StreamWriter(Logger.path, true, Encoding.UTF8))
-        {
+                    using (StreamWriter sw = new StreamWriter(Logger.path, true, Encoding.UTF8))
+                    {
                         // WriteLine plus the extra "\r\n" leaves a blank line after each entry.
                         // The date and time are put after the message text.
                         sw.WriteLine(type.ToString() + ": " + msg + "  " + time + "\r\n");
